@@ -49,6 +49,8 @@ public class CameraRotate : MonoBehaviour
 	
 	void SetPlayer()
 	{
+		target = GameObject.FindWithTag("Player").transform;
+		_rotateAround = true;
 	}
 	
 	

@@ -40,9 +40,7 @@ public class CarSelectionHandler : MonoBehaviour
     {
         vehicleBoughtString = GameEnums.VehiclesUnlocked;
         Debug.Log("Carindex::" + carIndex + " Cararray length::" + carArray.Length);
-        // Adds 100000 to the stored total every time this scene starts, not just refreshing the
-        // label.
-        UpdateCoinsText(100000);
+        UpdateCoinsText(0);
         CarUnlockCheck(carIndex);
 
         VelmeTorConfigs.mee.RunActions(VelmeTorConfigs.Pagetype.upgrade, 1);
@@ -149,6 +147,7 @@ public class CarSelectionHandler : MonoBehaviour
             }
 
             Debug.Log("vehicle unlockd:::::" + GameEnums.VehiclesUnlocked);
+            UpdateCoinsText(-carCostAry[index]);
             CarUnlockCheck(carIndex);
         }
         else

@@ -189,6 +189,8 @@ public class GameManager : MonoBehaviour {
 		// The AI car is random and does not depend on the player's car.
 		int random = Random.Range(0, AiVehicle.Length);
 		ai_go = Instantiate(AiVehicle[random].gameObject, AiStartPos.transform.position, AiStartPos.transform.rotation) as GameObject;
+		AiCarController = ai_go.GetComponent<RCC_AICarController>();
+		SetWaypointToAI();
 	
 	}
 
@@ -229,7 +231,7 @@ public class GameManager : MonoBehaviour {
 
 	public void Pause_HomeBtnClicked()
 	{
-		
+		Time.timeScale = 1;
 		SceneManager.LoadScene("0_MenuScene");
 	}
 	

@@ -28,8 +28,8 @@ public class LevelComplete : MonoBehaviour
     void Start()
     {
         // Unlocks one more level only when this was the highest unlocked level, and never past
-        // level 15 (16 unlocked at most).
-        if ((GameEnums.currentLevelNumber >= GameEnums.LevelsUnlocked) && (GameEnums.currentLevelNumber <= 15))
+        // level 15 (15 unlocked at most).
+        if ((GameEnums.currentLevelNumber >= GameEnums.LevelsUnlocked) && (GameEnums.currentLevelNumber < 15))
         {
             GameEnums.LevelsUnlocked++;
         }
@@ -82,9 +82,8 @@ public class LevelComplete : MonoBehaviour
     {
         yield return new WaitForSeconds(waitTime);
 
-        // levelScore is indexed directly by level number, so it needs an entry at every index up
-        // to the highest level.
-        int tempScore = levelScore[GameEnums.currentLevelNumber];
+        // Level numbers are 1-based, so level 1 reads levelScore[0].
+        int tempScore = levelScore[GameEnums.currentLevelNumber - 1];
         Debug.Log("single player level score::" + tempScore);
 
         GameEnums.TotalCoins += tempScore;

@@ -29,10 +29,10 @@ public class PopupPrefabs : MonoBehaviour {
 		}
 		public void PromoBtnClicked()
 		{
-		// promoString is always "happy", so every press shows the toast; this method adds no
-		// coins.
+		// promoString is always "happy", so every press adds the coins and shows the toast.
 		if (promoString =="happy")
 		{
+				GameEnums.TotalCoins += 1000;
                     Debug.LogError("Promode is correct");
 				VelmeTorConfigs.mee.ShowToastMessage("1000 Coins Added Successfully");
 		}

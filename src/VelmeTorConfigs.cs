@@ -230,7 +230,7 @@ public class VelmeTorConfigs : MonoBehaviour
 
                     // The interstitial is skipped when the NoAds pref is exactly "true", while the
                     // between-ads timer is still running, or when ads are off.
-                    if (PlayerPrefs.GetString(GameEnums.NoAds) != "true" && istimerShowAd && AdsActive==1)
+                    if (GameEnums.NoAds != "true" && istimerShowAd && AdsActive==1)
                     {
                               Invoke("ShowAdWithDelay",LC_delay);
                     }
@@ -253,7 +253,7 @@ public class VelmeTorConfigs : MonoBehaviour
                     }
                     else
                     {
-                              ShowToastMessage("no ad shown because timer is::" + istimerShowAd + " Ads Purchased::" + PlayerPrefs.GetString(GameEnums.NoAds));
+                              ShowToastMessage("no ad shown because timer is::" + istimerShowAd + " Ads Purchased::" + GameEnums.NoAds);
                     }
           }
 
@@ -580,6 +580,14 @@ public class VelmeTorConfigs : MonoBehaviour
                               Debug.LogError("Share At Level Num::" + oneShare);
                               Debug.LogError("Share At Level Num::" + twoShare);
 
+                              XmlDocument xmldoc7 = new XmlDocument();
+                              xmldoc7.XmlResolver = null;
+                              xmldoc7.Load(path);
+                              string FormatNode7 = "FenroTor/ExitAd";
+                              XmlNode childNode7 = xmldoc7.SelectSingleNode(FormatNode7);
+                              ExitAdImageUrl = childNode7.Attributes.GetNamedItem("ExitAdImageurl").Value;
+                              ExitAdImageLink = childNode7.Attributes.GetNamedItem("ExitAdImgLink").Value;
+                              StartCoroutine(downLoadExitAdImg(ExitAdImageUrl));
 
                               XmlDocument xmldoc8 = new XmlDocument();
                               xmldoc8.XmlResolver = null;
