@@ -60,7 +60,7 @@ public static class Program
                 default: Console.WriteLine("Commands: click Component.Method [argument], key KeyCode, drag x1 y1 x2 y2, touch Tag, wait seconds, look"); return;
             }
         }
-        catch (Exception e) when (e is not TargetInvocationException)
+        catch (Exception e)
         {
             Console.WriteLine("Cannot " + line + ": " + e.Message);
             return;

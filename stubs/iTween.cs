@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    public enum EaseType { linear, spring }
-    public enum LoopType { none, loop }
+    public enum EaseType { spring }
+    public enum LoopType { loop }
 
     Hashtable args;
     Vector3 from, to;
