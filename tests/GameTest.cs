@@ -9,14 +9,13 @@ using Xunit;
 
 /// <summary>
 /// Starts the game as the start program does, on a fresh data folder, with the static state it
-/// relies on set back; fails a test in which an exception was logged, unless it expects one.
+/// relies on set back; fails a test in which an exception was logged.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
     readonly StringWriter console = new StringWriter();
     readonly TextWriter standardOut = Console.Out;
     protected readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-    protected bool expectsException;
 
     protected GameTest()
     {
@@ -36,7 +35,7 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(standardOut);
         Directory.Delete(data, true);
-        if (!expectsException) Assert.DoesNotContain("Exception:", Output);
+        Assert.DoesNotContain("Exception:", Output);
     }
 
     protected string Output => console.ToString();

@@ -91,7 +91,8 @@ public class RuleTests : GameTest
             "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1", "click CarSelectionHandler.StoreBtnClicked",
             "click StorePage.NoAds", "click StorePage.UnlockAllCars", "click StorePage.UnlockAllLevels", "click StorePage.UnlockAllLevelsAndCars");
         Open("0_LevelFail");
-        Do("click LevelFail.UnlockAllLevelsBtnClicked");
+        Do("click LevelFail.UnlockAllLevelsBtnClicked", "click LevelFail.HomeBtnClicked");
+        Assert.Equal("0_MenuScene", Player.scene);
         string cars = "unlockallcars_impossibletracks", levels = "unlockalllevels";
         Assert.Equal(new[] { cars, levels, cars, levels, "noads", cars, levels, "unlockallcarslevels", levels },
             Regex.Matches(Output, "purchase of (\\S+) not paid").Select(m => m.Groups[1].Value));
