@@ -187,7 +187,6 @@ namespace UnityEngine
             Coroutine c = new Coroutine { routine = routine, methodName = methodName, owner = this };
             routines.Add(c);
             Player.Step(c);
-            if (!c.done) c.frame = Player.frameCount;
             return c;
         }
 
