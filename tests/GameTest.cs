@@ -58,11 +58,16 @@ public abstract class GameTest : IDisposable
     protected static bool Active(string name) => GameObject.Find(name) != null;
     protected static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
+    /// <summary>From the menu through single-player level selection to car selection for that level.</summary>
+    protected static void ToCarSelection(int level = 1) =>
+        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked " + level, "wait 2.1");
+
     /// <summary>From the menu through level selection and car selection into a single-player race.</summary>
     protected void SingleRace(int level)
     {
         Menu();
-        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked " + level, "wait 2.1", "click CarSelectionHandler.SelectBtnClicked", "wait 0.1");
+        ToCarSelection(level);
+        Do("click CarSelectionHandler.SelectBtnClicked", "wait 0.1");
     }
 
     /// <summary>From the menu into a multiplayer race of that mode, with just enough coins.</summary>

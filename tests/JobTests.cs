@@ -103,7 +103,7 @@ public class JobTests : GameTest
     {
         Menu();
         GameEnums.TotalCoins = 1200;
-        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1");
+        ToCarSelection();
         Assert.Equal("1200", TextOf("TotalCoins"));
         Assert.True(Active("SelectBtn") && !Active("BuyBtn"));
         Do("click CarSelectionHandler.NextBtnClicked");
@@ -200,7 +200,8 @@ public class JobTests : GameTest
     public void StoreShowsPricesAndOnlyAPaidPurchaseUnlocks()
     {
         Menu();
-        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1", "click CarSelectionHandler.StoreBtnClicked");
+        ToCarSelection();
+        Do("click CarSelectionHandler.StoreBtnClicked");
         Assert.Equal("$1.99", GameObject.Find("NoAdsBtn").transform.GetChild(0).GetComponent<Text>().text);
         Do("click StorePage.NoAds");
         Assert.Equal("false", GameEnums.NoAds);
@@ -335,7 +336,7 @@ public class JobTests : GameTest
     public void DragOrbitsTheCameraRoundTheCar()
     {
         Menu();
-        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1");
+        ToCarSelection();
         Transform camera = GameObject.Find("Camera").transform;
         Vector3 car = GameObject.Find("Car0").transform.position, start = camera.position;
         Do("drag 600 300 700 300");

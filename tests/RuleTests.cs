@@ -52,7 +52,7 @@ public class RuleTests : GameTest
     {
         Menu();
         GameEnums.TotalCoins = 999;
-        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1");
+        ToCarSelection();
         Do("click CarSelectionHandler.NextBtnClicked", "click CarSelectionHandler.BuyBtnClick 1");
         Assert.Equal(("1000000000", 999), (GameEnums.VehiclesUnlocked, GameEnums.TotalCoins));
         Assert.True(Active("BuyBtn"));
@@ -104,7 +104,8 @@ public class RuleTests : GameTest
     {
         Menu();
         GameEnums.LevelsUnlocked = 15;
-        Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1", "click CarSelectionHandler.StoreBtnClicked");
+        ToCarSelection();
+        Do("click CarSelectionHandler.StoreBtnClicked");
         Assert.True(!Active("NoAdsBtn") && !Active("UnlockAllLevelsBtn") && Active("UnlockAllCarsBtn") && StorePage._instance.UnlockAllBtn.activeSelf);
         GameEnums.VehiclesUnlocked = GameEnums.VehicleUnlockedRef;
         Open("0_CarSelection");
@@ -124,7 +125,7 @@ public class RuleTests : GameTest
         }
         for (int visit = 1; visit <= 3; visit++)
         {
-            Do("click MenuHandler.OnButtonClicK SinglePlayer", "click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1");
+            ToCarSelection();
             Assert.Equal(visit == 3, Configs.UnlockAllUpgradesPopup.activeSelf);
             Do("click CarSelectionHandler.BackBtnClicked", "click LevelSelectionHandler.BackBtnClicked");
         }
