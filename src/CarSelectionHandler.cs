@@ -41,6 +41,14 @@ public class CarSelectionHandler : MonoBehaviour
         vehicleBoughtString = GameEnums.VehiclesUnlocked;
         Debug.Log("Carindex::" + carIndex + " Cararray length::" + carArray.Length);
         UpdateCoinsText(0);
+        // Shows the car kept in carIndex, with the browse buttons as browsing to it leaves them.
+        for (int i = 0; i < carArray.Length; i++)
+        {
+            carArray[i].SetActive(i == carIndex);
+        }
+        ShowCarPrice();
+        prevBtn.SetActive(carIndex > 0);
+        nextBtn.SetActive(carIndex < (carArray.Length - 1));
         CarUnlockCheck(carIndex);
 
         VelmeTorConfigs.mee.RunActions(VelmeTorConfigs.Pagetype.upgrade, 1);

@@ -61,6 +61,11 @@ public class RuleTests : GameTest
         Assert.False(Active("NextBtn"));
         Do("click CarSelectionHandler.BackBtnClicked");
         Assert.Equal("0_LevelSelection", Player.scene);
+        Do("click LevelSelectionHandler.LevelIconClicked 1", "wait 2.1");
+        Assert.True(Active("Car9") && !Active("Car0") && !Active("NextBtn") && Active("PrevBtn") && Active("BuyBtn"));
+        Assert.Equal("8000", TextOf("CarCost"));
+        Do("click CarSelectionHandler.PrevBtnClicked");
+        Assert.True(Active("Car8") && !Active("Car9") && Active("NextBtn"));
     }
 
     [Fact]
