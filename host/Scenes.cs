@@ -53,6 +53,8 @@ public static class Scenes
         configs.LoadNextSceneInDelay = 2;
         configs.WelcomeBonus = 500;
         configs.LF_Delay = 1;
+        // The popup frequencies until the settings are read; each is the divisor of a visit count.
+        (configs.levelsPopup, configs.upgradePopup, configs.discountPopup) = (3, 3, 4);
         configs.UnityID = "unity-game";
         configs.AdmobRewardAppId = "admob-rewarded";
         configs.admobID = "admob-interstitial";

@@ -26,11 +26,11 @@ public class LevelFail : MonoBehaviour
 
     void TweenIn()
     {
+        float delay = tweenDelay;
         for (int i = 0; i < scalingObjs.Length; i++)
         {
-            iTween.ScaleFrom(scalingObjs[i].gameObject, iTween.Hash("x", 0, "y", 0, "islocal", true, "delay", tweenDelay, "easetype", iTween.EaseType.spring, "time", 500 * 0.001));
-            // tweenDelay keeps growing, so showing the panel again delays every panel further.
-            tweenDelay += 0.2f;
+            iTween.ScaleFrom(scalingObjs[i].gameObject, iTween.Hash("x", 0, "y", 0, "islocal", true, "delay", delay, "easetype", iTween.EaseType.spring, "time", 500 * 0.001));
+            delay += 0.2f;
         }
     }
 

@@ -39,16 +39,16 @@ public class MenuHandler : MonoBehaviour {
 
 
 	/// <summary>
-	/// Objects pop in 0.15 s apart. tweenDelay is added to and not reset, so a start of 0.1 gives
-	/// 0.1, 0.25 and 0.4 for three objects. The next enable then starts at 0.55.
+	/// Objects pop in 0.15 s apart from tweenDelay, so a start of 0.1 gives 0.1, 0.25 and 0.4 for
+	/// three objects on every enable.
 	/// </summary>
 	void MenuTweens ()
 	{
-
+		float delay = tweenDelay;
 		for( int i = 0; i<scalingObjs.Length ; i++)
 		{
-			iTween.ScaleFrom(scalingObjs[i].gameObject,iTween.Hash("x",0, "y",0, "islocal",true, "delay",tweenDelay, "easetype",iTween.EaseType.spring,"time",0.5));
-			tweenDelay += 0.15f;
+			iTween.ScaleFrom(scalingObjs[i].gameObject,iTween.Hash("x",0, "y",0, "islocal",true, "delay",delay, "easetype",iTween.EaseType.spring,"time",0.5));
+			delay += 0.15f;
 		}
 	}
 

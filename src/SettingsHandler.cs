@@ -14,15 +14,15 @@ public class SettingsHandler : MonoBehaviour {
 
 
 	/// <summary>
-	/// Staggered 0.15 s apart. tweenDelay keeps growing across re-enables.
+	/// Staggered 0.15 s apart from tweenDelay, the same on every enable.
 	/// </summary>
 	void TweenIn()
 	{
-
+		float delay = tweenDelay;
 		for( int i = 0; i<scalingObjs.Length ; i++)
 		{
-			iTween.ScaleFrom(scalingObjs[i].gameObject,iTween.Hash("x",0, "y",0, "islocal",true, "delay",tweenDelay, "easetype",iTween.EaseType.spring,"time",0.5));
-			tweenDelay += 0.15f;
+			iTween.ScaleFrom(scalingObjs[i].gameObject,iTween.Hash("x",0, "y",0, "islocal",true, "delay",delay, "easetype",iTween.EaseType.spring,"time",0.5));
+			delay += 0.15f;
 		}
 	}
 

@@ -120,8 +120,9 @@ public class VelmeTorConfigs : MonoBehaviour
           private InterstitialAd interstitial;
           
           
-          float[] RateData;
-          float[] ShareData;
+          // No level matches until the settings are read.
+          float[] RateData = new float[2];
+          float[] ShareData = new float[2];
           int levelNumber;
 
 
@@ -263,7 +264,11 @@ public class VelmeTorConfigs : MonoBehaviour
           {
                     string adUnitId = admobID;
                     string id = adUnitId;
-                    // A new InterstitialAd replaces the previous one on every request.
+                    // A new InterstitialAd replaces the previous one, which is destroyed, on every request.
+                    if (interstitial != null)
+                    {
+                              interstitial.Destroy();
+                    }
                     interstitial = new InterstitialAd(id);
                     AdRequest request = new AdRequest.Builder().Build();
                     interstitial.OnAdClosed += Interstitial_OnAdClosed;

@@ -46,6 +46,13 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;
 
+        /// <summary>Releases the ad: it can no longer show or report closing.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdClosed = null;
+        }
+
         public void Show()
         {
             Debug.Log("AdMob: interstitial " + adUnitId + " shown");

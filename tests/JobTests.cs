@@ -63,6 +63,8 @@ public class JobTests : GameTest
         Assert.Equal(1, GameObject.Find("RateUsBtn").transform.localScale.x);
         Do("click MenuHandler.OnButtonClicK SettingsBtn");
         Assert.True(Active("SettingPage") && !Active("MenuPage"));
+        Do("wait 1", "click MenuHandler.OnButtonClicK Settings_BackBtn", "click MenuHandler.OnButtonClicK SettingsBtn", "wait 0.9");
+        Assert.Equal(1, GameObject.Find("BackBtn").transform.localScale.x);
         Do("click MenuHandler.OnButtonClicK Settings_BackBtn", "click MenuHandler.OnButtonClicK RateUsBtn");
         Assert.True(Active("MenuPage") && !Active("SettingPage") && Configs.RatePopup.activeSelf);
         Do("click MenuHandler.OnButtonClicK MultiPlayer");
@@ -270,6 +272,7 @@ public class JobTests : GameTest
         Menu();
         Do("click ShareApp.shareText");
         Assert.Contains("Android: start activity android.content.Intent setAction(ACTION_SEND), setType(text/plain), putExtra(EXTRA_SUBJECT, Mountain Car Drive Free), putExtra(EXTRA_TEXT, Hey..!", Output);
+        Assert.Contains("details?id=com.example.carracing)", Output);
     }
 
     [Fact]

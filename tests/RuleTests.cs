@@ -164,9 +164,12 @@ public class RuleTests : GameTest
         Do("wait 3");
         Assert.Equal("0_MenuScene", Player.scene);
         Assert.False(File.Exists(Path.Combine(data, "OilTankerSim.xml")));
-        Assert.Equal((0, null, 0), (Configs.AdsActive, Configs.GameName, Configs.discountPopup));
+        Assert.Equal((0, null, 4), (Configs.AdsActive, Configs.GameName, Configs.discountPopup));
         Assert.False(Configs.MenuAdPopup.activeSelf);
         Assert.True(Configs.welcomeBonusPopup.activeSelf);
+        Open("0_LevelFail");
+        Do("wait 1.1", "click LevelFail.RetryBtnClicked", "wait 0.1");
+        Assert.False(Configs.RatePopup.activeSelf || Configs.SharePopup.activeSelf || Configs.UnlockAllLevelsPopup.activeSelf);
     }
 
     [Fact]
