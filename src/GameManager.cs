@@ -127,21 +127,21 @@ public class GameManager : MonoBehaviour {
 	{
 		if(LevelSelectionHandler.MultiplayerMode == 1)
 		{
-			GameObject temp = Instantiate(theme1.gameObject, Vector3.zero, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(theme1, Vector3.zero, Quaternion.identity);
 			Debug.Log("hi");
 			int randomLevel = Random.Range(0, Multi_EasyLevels.Length);
 			Multi_EasyLevels[randomLevel].SetActive(true);
 		}
 		if(LevelSelectionHandler.MultiplayerMode == 2)
 		{
-			GameObject temp = Instantiate(theme2.gameObject, Vector3.zero, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(theme2, Vector3.zero, Quaternion.identity);
 			int randomLevel = Random.Range(0, Multi_MediumLevels.Length);
 			Multi_MediumLevels[randomLevel].SetActive(true);
 			theme2.SetActive(true);
 		}
 		if(LevelSelectionHandler.MultiplayerMode == 3)
 		{
-			GameObject temp = Instantiate(theme3.gameObject, Vector3.zero, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(theme3, Vector3.zero, Quaternion.identity);
 			int randomLevel = Random.Range(0, Multi_HardLevels.Length);
 			Multi_HardLevels[randomLevel].SetActive(true);
 			theme3.SetActive(true);
@@ -154,15 +154,15 @@ public class GameManager : MonoBehaviour {
 		// theme2. Levels outside 1 to 15 get no theme.
 		if(GameEnums.currentLevelNumber == 1 || GameEnums.currentLevelNumber == 4 || GameEnums.currentLevelNumber ==7 || GameEnums.currentLevelNumber == 10 || GameEnums.currentLevelNumber == 13)
 		{
-			GameObject temp = Instantiate(theme1.gameObject, Vector3.zero, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(theme1, Vector3.zero, Quaternion.identity);
 		}
 		if(GameEnums.currentLevelNumber == 2 || GameEnums.currentLevelNumber == 5 || GameEnums.currentLevelNumber ==8 || GameEnums.currentLevelNumber == 11 || GameEnums.currentLevelNumber == 14)
 		{
-			GameObject temp = Instantiate(theme2.gameObject,Vector3.zero, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(theme2, Vector3.zero, Quaternion.identity);
 		}
 		if(GameEnums.currentLevelNumber == 3 || GameEnums.currentLevelNumber == 6 || GameEnums.currentLevelNumber ==9 || GameEnums.currentLevelNumber == 12 || GameEnums.currentLevelNumber == 15)
 		{
-			GameObject temp = Instantiate(theme3.gameObject,Vector3.zero, Quaternion.Euler(0,0,0)) as GameObject;
+			Instantiate(theme3, Vector3.zero, Quaternion.identity);
 
 		}
 
@@ -178,7 +178,7 @@ public class GameManager : MonoBehaviour {
 		// Needs an active object named "Startpos" from the loaded track. Otherwise Find returns
 		// null and the next line throws.
 		playerStartPos = GameObject.Find("Startpos");
-		myplayer = Instantiate(PlayerVehicle[CarSelectionHandler.carIndex].gameObject,playerStartPos.transform.position,playerStartPos.transform.rotation) as GameObject;
+		myplayer = Instantiate(PlayerVehicle[CarSelectionHandler.carIndex],playerStartPos.transform.position,playerStartPos.transform.rotation);
 	
 	}
 
@@ -188,7 +188,7 @@ public class GameManager : MonoBehaviour {
 		AiStartPos = GameObject.Find("AI_StartPos");
 		// The AI car is random and does not depend on the player's car.
 		int random = Random.Range(0, AiVehicle.Length);
-		ai_go = Instantiate(AiVehicle[random].gameObject, AiStartPos.transform.position, AiStartPos.transform.rotation) as GameObject;
+		ai_go = Instantiate(AiVehicle[random], AiStartPos.transform.position, AiStartPos.transform.rotation);
 		AiCarController = ai_go.GetComponent<RCC_AICarController>();
 		SetWaypointToAI();
 	
@@ -196,12 +196,12 @@ public class GameManager : MonoBehaviour {
 
 	void SetWaypointToAI()
 	{
-		AiCarController.GetComponent<RCC_AICarController>().waypointsContainer = waypointContainer;
+		AiCarController.waypointsContainer = waypointContainer;
 	}
 
 	void LoadPlayerCamera()
 	{
-		GameObject tempCamera =Instantiate(playerCamera.gameObject, Vector3.one, Quaternion.identity) as GameObject;
+		GameObject tempCamera =Instantiate(playerCamera, Vector3.one, Quaternion.identity);
 		tempCamera.GetComponent<RCC_Camera>().SetPlayerCar(myplayer);
 	}
 

@@ -16,13 +16,13 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject clone = ((GameObject)original).Clone(null);
+            GameObject clone = ((GameObject)(Object)original).Clone(null);
             clone.transform.position = position;
             clone.transform.rotation = rotation;
             Player.Wake(clone);
-            return clone;
+            return (T)(Object)clone;
         }
 
         public static void DontDestroyOnLoad(Object target) => ((target as GameObject) ?? ((Component)target).gameObject).kept = true;
