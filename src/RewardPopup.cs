@@ -182,10 +182,7 @@ public class RewardPopup : MonoBehaviour {
 		WWW data = new WWW (url); 
 		yield return data;
 	
-		// The downloaded texture replaces this 200x200 one, so the sprite takes the image's own
-		// size.
-		Texture2D txt = new Texture2D (200, 200);
-		txt = data.texture;
+		Texture2D txt = data.texture;
 		// A zero pivot puts the sprite's origin at its bottom-left corner.
 		Sprite spr = Sprite.Create(txt,new Rect(0,0,txt.width, txt.height),Vector2.zero);
 		MoreGamesImg1.GetComponent<Image>().sprite = spr;
@@ -198,8 +195,7 @@ public class RewardPopup : MonoBehaviour {
 		WWW data = new WWW (url); 
 		yield return data;
 
-		Texture2D txt = new Texture2D (200, 200);
-		txt = data.texture;
+		Texture2D txt = data.texture;
 		Sprite spr = Sprite.Create(txt,new Rect(0,0,txt.width, txt.height),Vector2.zero);
 		MoreGamesImg2.GetComponent<Image>().sprite = spr;
 
@@ -211,8 +207,7 @@ public class RewardPopup : MonoBehaviour {
 		WWW data = new WWW (url); 
 		yield return data;
 
-		Texture2D txt = new Texture2D (200, 200);
-		txt = data.texture;
+		Texture2D txt = data.texture;
 		Sprite spr = Sprite.Create(txt,new Rect(0,0,txt.width, txt.height),Vector2.zero);
 		MoreGamesImg3.GetComponent<Image>().sprite = spr;
 
@@ -224,8 +219,7 @@ public class RewardPopup : MonoBehaviour {
 		WWW data = new WWW (url); 
 		yield return data;
 
-		Texture2D txt = new Texture2D (200, 200);
-		txt = data.texture;
+		Texture2D txt = data.texture;
 		Sprite spr = Sprite.Create(txt,new Rect(0,0,txt.width, txt.height),Vector2.zero);
 		MoreGamesImg4.GetComponent<Image>().sprite = spr;
 

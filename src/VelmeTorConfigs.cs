@@ -8,8 +8,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 using System.Linq;
-using System.Collections;
-using UnityEngine;
 using UnityEngine.Advertisements;
 using GoogleMobileAds.Api;
 
@@ -262,14 +260,12 @@ public class VelmeTorConfigs : MonoBehaviour
           //*******************ADMOB****************************************
           void RequestInterstitialAds() // Show periodically 
           {
-                    string adUnitId = admobID;
-                    string id = adUnitId;
                     // A new InterstitialAd replaces the previous one, which is destroyed, on every request.
                     if (interstitial != null)
                     {
                               interstitial.Destroy();
                     }
-                    interstitial = new InterstitialAd(id);
+                    interstitial = new InterstitialAd(admobID);
                     AdRequest request = new AdRequest.Builder().Build();
                     interstitial.OnAdClosed += Interstitial_OnAdClosed;
                     interstitial.LoadAd(request);
@@ -406,7 +402,7 @@ public class VelmeTorConfigs : MonoBehaviour
                               Debug.LogError("COUNT IS::" + count);
                               if (count==0)
                               {
-                                        Invoke("ShowUnityRewardedAd", LF_Delay); ;
+                                        Invoke("ShowUnityRewardedAd", LF_Delay);
                               }
                               else
                               {
@@ -432,7 +428,7 @@ public class VelmeTorConfigs : MonoBehaviour
                               Debug.LogError("COUNT IS::" + count);
                               if (count == 0)
                               {
-                                        Invoke("ShowUnityRewardedAd", LF_Delay); ;
+                                        Invoke("ShowUnityRewardedAd", LF_Delay);
                                         Debug.LogError("Show  lc or lf Admob Ad");
                               }
                               else
@@ -464,9 +460,7 @@ public class VelmeTorConfigs : MonoBehaviour
 
           IEnumerator DownloadXmlFromServer()
           {
-                    string url = XMLLink;
-
-                    www = new WWW(url);
+                    www = new WWW(XMLLink);
                     yield return www;
 
                     // Runs even if the download failed; GetXmlData then leaves every setting at
@@ -559,11 +553,10 @@ public class VelmeTorConfigs : MonoBehaviour
                               RateLevelNum = childNode5.Attributes.GetNamedItem("RateLevelNum").Value;
                               RateDescriptionText = childNode5.Attributes.GetNamedItem("RateDescription").Value;
 
-                              string input = RateLevelNum;
                               // The rate levels are space-separated numbers, such as "5 10" giving
                               // 5 and 10. Fewer than two values throw at the index below, and a
                               // double space fails float.Parse.
-                              RateData = Array.ConvertAll(input.Split(' '), float.Parse);
+                              RateData = Array.ConvertAll(RateLevelNum.Split(' '), float.Parse);
                               float one = RateData[0];
                               float two = RateData[1];
                               Debug.LogError("Rate At Level Num::" + one);
@@ -578,8 +571,7 @@ public class VelmeTorConfigs : MonoBehaviour
                               ShareLevelNum = childNode6.Attributes.GetNamedItem("ShareLevelNum").Value;
                               ShareDescriptionText = childNode6.Attributes.GetNamedItem("ShareDescription").Value;
 
-                              string inputNum = ShareLevelNum;
-                              ShareData = Array.ConvertAll(inputNum.Split(' '), float.Parse);
+                              ShareData = Array.ConvertAll(ShareLevelNum.Split(' '), float.Parse);
                               float oneShare = ShareData[0];
                               float twoShare = ShareData[1];
                               Debug.LogError("Share At Level Num::" + oneShare);
@@ -612,10 +604,7 @@ public class VelmeTorConfigs : MonoBehaviour
           {
                     WWW data = new WWW(url);
                     yield return data;
-                    // This texture is replaced by data.texture on the next line, so the 200 by 200
-                    // size has no effect.
-                    Texture2D txt = new Texture2D(200, 200);
-                    txt = data.texture;
+                    Texture2D txt = data.texture;
                     // The sprite covers the whole downloaded image and uses its bottom-left corner
                     // as the pivot.
                     Sprite spr = Sprite.Create(txt, new Rect(0, 0, txt.width, txt.height), Vector2.zero);
@@ -626,8 +615,7 @@ public class VelmeTorConfigs : MonoBehaviour
           {
                     WWW data = new WWW(url);
                     yield return data;
-                    Texture2D txt = new Texture2D(200, 200);
-                    txt = data.texture;
+                    Texture2D txt = data.texture;
                     Sprite spr = Sprite.Create(txt, new Rect(0, 0, txt.width, txt.height), Vector2.zero);
                     ExitAdImage.GetComponent<Image>().sprite = spr;
           }
@@ -636,8 +624,7 @@ public class VelmeTorConfigs : MonoBehaviour
           {
                     WWW data = new WWW(url);
                     yield return data;
-                    Texture2D txt = new Texture2D(200, 200);
-                    txt = data.texture;
+                    Texture2D txt = data.texture;
                     Sprite spr = Sprite.Create(txt, new Rect(0, 0, txt.width, txt.height), Vector2.zero);
                     DownloadGameImage.GetComponent<Image>().sprite = spr;
           }
