@@ -29,7 +29,7 @@ public class GameEnums : MonoBehaviour
     }
     public static string VehiclesUnlocked
     {
-        get { return PlayerPrefs.GetString("vehicle", string.Empty + 1000000000 ); }
+        get { return PlayerPrefs.GetString("vehicle", "1000000000"); }
         set { PlayerPrefs.SetString("vehicle", value); }
     }
     public static int LevelsUnlocked

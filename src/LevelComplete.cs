@@ -72,7 +72,7 @@ public class LevelComplete : MonoBehaviour
     {
         for (int i = 0; i < scalingObjs.Length; i++)
         {
-            iTween.ScaleFrom(scalingObjs[i].gameObject, iTween.Hash("x", 0, "y", 0, "islocal", true, "delay", tweenDelay, "easetype", iTween.EaseType.spring, "time", 500 * 0.001));
+            iTween.ScaleFrom(scalingObjs[i].gameObject, iTween.Hash("x", 0, "y", 0, "islocal", true, "delay", tweenDelay, "easetype", iTween.EaseType.spring, "time", 0.5));
             // Staggers each panel by 0.15 s so they pop in one after another.
             tweenDelay += 0.15f;
         }

@@ -29,7 +29,7 @@ public class LevelFail : MonoBehaviour
         float delay = tweenDelay;
         for (int i = 0; i < scalingObjs.Length; i++)
         {
-            iTween.ScaleFrom(scalingObjs[i].gameObject, iTween.Hash("x", 0, "y", 0, "islocal", true, "delay", delay, "easetype", iTween.EaseType.spring, "time", 500 * 0.001));
+            iTween.ScaleFrom(scalingObjs[i].gameObject, iTween.Hash("x", 0, "y", 0, "islocal", true, "delay", delay, "easetype", iTween.EaseType.spring, "time", 0.5));
             delay += 0.2f;
         }
     }

@@ -127,12 +127,12 @@ public class RewardPopup : MonoBehaviour {
 
 
 
-		XmlDocument xmldoc05 = new XmlDocument ();
-		xmldoc05.XmlResolver = null;
-		xmldoc05.Load (file);
+		XmlDocument xmldoc5 = new XmlDocument ();
+		xmldoc5.XmlResolver = null;
+		xmldoc5.Load (file);
 		string node6 = "FenroTor/MoreGames2";
 
-		XmlNode moregames2Node = xmldoc05.SelectSingleNode (node6);
+		XmlNode moregames2Node = xmldoc5.SelectSingleNode (node6);
 
 		string MoreGameImg2 = moregames2Node.Attributes.GetNamedItem("MoreGamesImageUrl2").Value;
 		MoreGamesImgLink2 = moregames2Node.Attributes.GetNamedItem("MoreGamesImageLink2").Value;
@@ -142,12 +142,12 @@ public class RewardPopup : MonoBehaviour {
 
 
 
-		XmlDocument xmldoc06 = new XmlDocument ();
-		xmldoc06.XmlResolver = null;
-		xmldoc06.Load (file);
+		XmlDocument xmldoc6 = new XmlDocument ();
+		xmldoc6.XmlResolver = null;
+		xmldoc6.Load (file);
 		string node7 = "FenroTor/MoreGames3";
 
-		XmlNode moregames3Node = xmldoc06.SelectSingleNode (node7);
+		XmlNode moregames3Node = xmldoc6.SelectSingleNode (node7);
 
 		string MoreGameImg3 = moregames3Node.Attributes.GetNamedItem("MoreGamesImageUrl3").Value;
 		MoreGamesImgLink3 = moregames3Node.Attributes.GetNamedItem("MoreGamesImageLink3").Value;
@@ -157,12 +157,12 @@ public class RewardPopup : MonoBehaviour {
 
 
 
-		XmlDocument xmldoc007 = new XmlDocument ();
-		xmldoc007.XmlResolver = null;
-		xmldoc007.Load (file);
+		XmlDocument xmldoc7 = new XmlDocument ();
+		xmldoc7.XmlResolver = null;
+		xmldoc7.Load (file);
 		string node8 = "FenroTor/MoreGames4";
 
-		XmlNode moregames4Node = xmldoc007.SelectSingleNode (node8);
+		XmlNode moregames4Node = xmldoc7.SelectSingleNode (node8);
 
 		string MoreGameImg4 = moregames4Node.Attributes.GetNamedItem("MoreGamesImageUrl4").Value;
 		MoreGamesImgLink4 = moregames4Node.Attributes.GetNamedItem("MoreGamesImageLink4").Value;
